@@ -46,8 +46,11 @@ namespace Bellera.NAS.Downloader
             // post the request
             response = (HttpWebResponse)(request.GetResponse());
 
-            StreamReader responseReader = new StreamReader(response.GetResponseStream());
-            return responseReader.ReadToEnd();
+            // Closing the reader closes the response stream, which frees the connection.
+            using (StreamReader responseReader = new StreamReader(response.GetResponseStream()))
+            {
+                return responseReader.ReadToEnd();
+            }
         }
     }
 }
