@@ -20,8 +20,7 @@ namespace Bellera.NAS.Downloader
 
             request.Add("submit", "Submit");
 
-            var x = request.GetResponse();
-            return x.ToLower().Contains(Settings.Default.SuccessToken);
+            return request.GetResponse().ToLower().Contains(Settings.Default.SuccessToken);
         }
 
     }
